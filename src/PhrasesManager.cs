@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PhrasesManager : MonoBehaviour
+{
+    public static PhrasesManager instance;
+    public string[] phrases;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    public string GetPhrase()
+    {
+        // phrases must not be empty, or the indexing throws.
+        int id = Random.Range(0, phrases.Length);
+        return phrases[id];
+    }
+}
