@@ -19,6 +19,8 @@ public class Station : MonoBehaviour
             if(pasanger != null)
             {
                 pasanger.GetComponent<Pasanger>().GoToPlayer();
+                // Shows the rider's start message, if it has one.
+                pasanger.GetComponent<Pasanger>().ActivatePasanger();
                 pasanger.GetComponent<Pasanger>().destination = nextStation.spawnPoint.transform;
                 // Stops later passes from halting the car.
                 isActive = false;
