@@ -27,6 +27,7 @@ public class PlayerController : MonoBehaviour
     public bool isAccelerating;
 
     private PathFollower pathFollower;
+    private bool crashed;
 
     private void Awake()
     {
@@ -141,7 +142,9 @@ public class PlayerController : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        // Any physical hit counts as a loss.
+        // The first hit counts as a loss; later bumps of the crashed car don't, until Continue.
+        if (crashed) return;
+        crashed = true;
         GameManager.instance.PlayerLost();
     }
 
@@ -157,6 +160,7 @@ public class PlayerController : MonoBehaviour
     {
         pathFollower.enabled = true;
         pathFollower.speed = minSpeed;
+        crashed = false;
         // Collider stays off for 3 seconds after resuming, so a hit cannot end the run again at
         // once.
         carCollider.enabled = false;

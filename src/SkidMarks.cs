@@ -38,14 +38,10 @@ public class SkidMarks : MonoBehaviour
         {
             BeginSkid();
             wasDrawing = true;
-        }
-
-        if(wasDrawing && drawSkid)
-        {
             // Adds a point per wheel every 0.1 seconds while skidding.
             InvokeRepeating("ContinueSkid", 0, 0.1f);
         }
-        else
+        else if (!drawSkid)
         {
             CancelInvoke("ContinueSkid");
         }

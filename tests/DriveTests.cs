@@ -19,9 +19,9 @@ public class DriveTests : GameTest
     {
         Launch("tap", "hold", "wait 0.4");
         Assert.True(Car.currentSpeed > 5.9f && !Car.breakLights.activeSelf && Car.audioSource.pitch > 1.1f);
-        Assert.Contains("skid lines: 10 points, 10 points, 0 points, 0 points\n", Type("release", "wait 0.3"));
+        Assert.Contains("skid lines: 3 points, 3 points, 0 points, 0 points\n", Type("release", "wait 0.3"));
         Assert.True(Car.currentSpeed < 1.2f && Car.breakLights.activeSelf);
-        Assert.Contains("skid lines: 8 points, 8 points, 0 points, 0 points, 10 points, 10 points\n", Type("hold", "wait 0.2", "release", "wait 0.3"));
+        Assert.Contains("skid lines: 3 points, 3 points, 0 points, 0 points, 3 points, 3 points\n", Type("hold", "wait 0.2", "release", "wait 0.3"));
         Assert.InRange(Camera.main.transform.position.x, Car.transform.position.x - 0.6f, Car.transform.position.x);
     }
 
