@@ -17,9 +17,7 @@ public class CarSpawner : MonoBehaviour
         if(spawnRateTimer >= spawnRate)
         {
             // The int overload excludes the upper bound, so every prefab index is valid.
-            int id = Random.Range(0, carPrefabs.Length);
-
-            GameObject car = Instantiate(carPrefabs[id], transform.position, Quaternion.identity);
+            GameObject car = Instantiate(carPrefabs[Random.Range(0, carPrefabs.Length)], transform.position, Quaternion.identity);
 
             car.GetComponent<PathFollower>().pathCreator = pathCreator;
 

@@ -31,8 +31,7 @@ public class Pasanger : MonoBehaviour
     {
         transform.rotation = Quaternion.identity;
 
-        int sprite = Random.Range(0, sprites.Length);
-        GetComponent<SpriteRenderer>().sprite = sprites[sprite];
+        GetComponent<SpriteRenderer>().sprite = sprites[Random.Range(0, sprites.Length)];
     }
 
     private void FixedUpdate()

@@ -13,7 +13,6 @@ public class PhrasesManager : MonoBehaviour
     public string GetPhrase()
     {
         // phrases must not be empty, or the indexing throws.
-        int id = Random.Range(0, phrases.Length);
-        return phrases[id];
+        return phrases[Random.Range(0, phrases.Length)];
     }
 }
